@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class JoystickEvent : MonoBehaviour {
+
+	public static int levelCount;
+	public static bool isTruckDrive;
+}

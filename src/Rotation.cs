@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Rotation : MonoBehaviour {
+
+	public static bool stopsteer;
+}
