@@ -12,6 +12,8 @@ public class Scenes {
 			MainMenu();
 		else if (level == 1)
 			LevelSelection();
+		else
+			Level();
 	}
 
 	static void MainMenu() {
@@ -32,6 +34,38 @@ public class Scenes {
 			selection.levels[i] = button.AddComponent<Button>();
 			selection.levels[i].enabled = false;
 		}
+	}
+
+	static void Level() {
+		GamePlayManager game = new GameObject("GamePlay").AddComponent<GamePlayManager>();
+		game.gameTime = 60;
+		game.dia_paused = Inactive("Dia_Paused");
+		game.dia_failed = Inactive("Dia_Failed");
+		game.dia_success = Inactive("Dia_Success");
+		game.btn_paused = Inactive("Btn_Paused");
+		game.btn_ok = Inactive("Btn_Ok");
+		game.objective = Inactive("Objective");
+		game.helpText = Label("HelpText");
+		game.timeText = Label("TimeText");
+		game.scoreText = Label("ScoreText");
+		game.uiScore = Label("UiScore");
+		game.totalScore = Label("TotalScore");
+		game.totalTimeToComplete = Label("TotalTime");
+		game.loading = Inactive("Loading");
+		game.loadingImage = Inactive("LoadingImage");
+		game.uiCamera = new GameObject("UiCamera");
+		game.hideAll = new GameObject[] { game.btn_paused };
+		game.vehicleSelected = new GameObject[] { Truck(0), Truck(1) };
+	}
+
+	static GameObject Truck(int index) {
+		GameObject truck = new GameObject("Truck" + index);
+		truck.AddComponent<Rigidbody>().mass = 1000;
+		return truck;
+	}
+
+	static Text Label(string name) {
+		return new GameObject(name).AddComponent<Text>();
 	}
 
 	static GameObject Inactive(string name) {
