@@ -81,6 +81,8 @@ public class Host {
 	// A button press: the public method on the behaviour of the scene that has it, as the button's OnClick.
 	static void Click(string[] word) {
 		foreach (GameObject g in Engine.objects) {
+			if (!g.activeSelf)
+				continue;
 			foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>()) {
 				MethodInfo method = b.GetType().GetMethod(word[1]);
 				if (method != null) {

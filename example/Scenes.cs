@@ -55,13 +55,46 @@ public class Scenes {
 		game.loadingImage = Inactive("LoadingImage");
 		game.uiCamera = new GameObject("UiCamera");
 		game.hideAll = new GameObject[] { game.btn_paused };
-		game.vehicleSelected = new GameObject[] { Truck(0), Truck(1) };
+		Camera camera = new GameObject("Camera").AddComponent<Camera>();
+		GameObject gas = Pad("GasPad", 100), brake = Pad("BreakPad", 100), gear = Pad("GearPad", 300);
+		gear.AddComponent<SpriteRenderer>().sprite = Art("gear_forward");
+		GameObject horn = new GameObject("Horn");
+		game.vehicleSelected = new GameObject[2];
+		for (int i = 0; i < game.vehicleSelected.Length; i++) {
+			GameObject truck = game.vehicleSelected[i] = new GameObject("Truck" + i);
+			truck.AddComponent<Rigidbody>().mass = 1000;
+			CarController car = truck.AddComponent<CarController>();
+			car.enginePower = 15;
+			car.gearForward = gear.GetComponent<SpriteRenderer>().sprite;
+			car.gearReverse = Art("gear_reverse");
+			car.hcamera = camera;
+			car.GasPad = gas;
+			car.BreakPad = brake;
+			car.GearPad = gear;
+			car.hornButton = horn;
+			car.Center_of_Mass = new Vector3(0, -0.5f, 0);
+			truck.AddComponent<CenterofMass>().center_of_mass = car.Center_of_Mass;
+			car.wheels = Parts(truck, "Wheel", 4);
+			foreach (Transform wheel in car.wheels)
+				wheel.gameObject.AddComponent<WheelCollider>();
+			car.frdisks = Parts(truck, "Disk", 2);
+			car.tyre = Parts(truck, "Tyre", 4);
+		}
 	}
 
-	static GameObject Truck(int index) {
-		GameObject truck = new GameObject("Truck" + index);
-		truck.AddComponent<Rigidbody>().mass = 1000;
-		return truck;
+	// A pad at the left of the screen, at height y; CarController pins it to the right edge.
+	static GameObject Pad(string name, float y) {
+		GameObject pad = new GameObject(name);
+		pad.transform.position = new Vector3(0, y, 0);
+		pad.AddComponent<Collider>().size = new Vector2(100, 100);
+		return pad;
+	}
+
+	static Transform[] Parts(GameObject truck, string part, int count) {
+		Transform[] parts = new Transform[count];
+		for (int i = 0; i < count; i++)
+			parts[i] = new GameObject(truck.name + "/" + part + i).transform;
+		return parts;
 	}
 
 	static Text Label(string name) {
