@@ -15,10 +15,8 @@ public class Host {
 		while (!Engine.quit && (line = Console.ReadLine()) != null) {
 			try {
 				Run(line);
-			} catch (FormatException) {
-				Console.WriteLine("not a command: " + line);
-			} catch (IndexOutOfRangeException) {
-				Console.WriteLine("not a command: " + line);
+			} catch (SystemException) {
+				Console.WriteLine("not a command here: " + line);
 			}
 		}
 	}
@@ -98,7 +96,10 @@ public class Host {
 
 	// The active truck: the active object with a Rigidbody.
 	static GameObject Truck() {
-		return Engine.objects.Find(g => g.activeSelf && g.rigidbody != null);
+		GameObject truck = Engine.objects.Find(g => g.activeSelf && g.rigidbody != null);
+		if (truck == null)
+			throw new InvalidOperationException("no truck in this scene");
+		return truck;
 	}
 
 	// The scene's collider tagged tag, or a new one out of the pads' way.
