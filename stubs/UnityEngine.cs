@@ -154,7 +154,9 @@ namespace UnityEngine {
 		}
 
 		public Ray ScreenPointToRay(Vector3 position) {
-			return new Ray(position, new Vector3(0, 0, 1));
+			Ray ray = new Ray();
+			ray.origin = position;
+			return ray;
 		}
 	}
 
@@ -199,12 +201,7 @@ namespace UnityEngine {
 	}
 
 	public struct Ray {
-		public Vector3 origin, direction;
-
-		public Ray(Vector3 origin, Vector3 direction) {
-			this.origin = origin;
-			this.direction = direction;
-		}
+		public Vector3 origin;
 	}
 
 	public struct RaycastHit {
