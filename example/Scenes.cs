@@ -58,7 +58,9 @@ public class Scenes {
 		Camera camera = new GameObject("Camera").AddComponent<Camera>();
 		GameObject gas = Pad("GasPad", 100), brake = Pad("BreakPad", 100), gear = Pad("GearPad", 300);
 		gear.AddComponent<SpriteRenderer>().sprite = Art("gear_forward");
-		GameObject horn = new GameObject("Horn");
+		GameObject horn = Pad("Horn", 500);
+		AudioClip hornSound = new AudioClip();
+		hornSound.name = "horn";
 		game.vehicleSelected = new GameObject[2];
 		for (int i = 0; i < game.vehicleSelected.Length; i++) {
 			GameObject truck = game.vehicleSelected[i] = new GameObject("Truck" + i);
@@ -72,6 +74,7 @@ public class Scenes {
 			car.BreakPad = brake;
 			car.GearPad = gear;
 			car.hornButton = horn;
+			car.hornSound = hornSound;
 			car.Center_of_Mass = new Vector3(0, -0.5f, 0);
 			truck.AddComponent<CenterofMass>().center_of_mass = car.Center_of_Mass;
 			car.wheels = Parts(truck, "Wheel", 4);
@@ -82,7 +85,7 @@ public class Scenes {
 		}
 	}
 
-	// A pad at the left of the screen, at height y; CarController pins it to the right edge.
+	// A pad at the left of the screen, at height y; CarController pins the driving pads to the right edge.
 	static GameObject Pad(string name, float y) {
 		GameObject pad = new GameObject(name);
 		pad.transform.position = new Vector3(0, y, 0);

@@ -281,8 +281,7 @@ public class GamePlayManager : MonoBehaviour {
 	
 	public void Btn_Main(){
 		ActiveLoading();
-		// Main and Levels both return to scene 1.
-		Application.LoadLevel(1);
+		Application.LoadLevel(0);
 	}
 	
 	public void Btn_Levels(){

@@ -109,6 +109,9 @@ public class CarController : MonoBehaviour
 		timeToCollide = Time.timeSinceLevelLoad;
 		isCollisionEnable = true;
 		iscollided = false;
+		// The car is started as it spawns, so the horn sounds from then on.
+		EngineStart = false;
+		StartTheCar = true;
 		rigidbody.centerOfMass = Center_of_Mass;
 		isForwardGear = true; 
 		apply_gas =false;
@@ -293,8 +296,8 @@ public class CarController : MonoBehaviour
 						
 						if(Input.GetMouseButtonUp(0))
 						{
-							// The ray is cast again on release. The latches clear only if the
-							// button comes up over the gas or brake pad.
+							// The ray is cast again on release. Over the gas or brake pad the
+							// latches clear here; a release anywhere else clears them below.
 							if(Physics.Raycast(ray, out hit))	
 							{
 								if(hit.collider.gameObject == GasPad ||hit.collider.gameObject == BreakPad){
@@ -304,6 +307,11 @@ public class CarController : MonoBehaviour
 								}
 							}
 						}
+				}
+				if(Input.GetMouseButtonUp(0))
+				{
+					power =0f;brake =0f;
+					apply_brakes =false;apply_gas =false;
 				}
 
 				// When Car is Moving, Engine pitch sound is applied

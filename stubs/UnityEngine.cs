@@ -351,7 +351,10 @@ namespace UnityEngine {
 			playAt = -1;
 		}
 
+		// No speaker here: the sound is a line naming the clip.
 		public void PlayOneShot(AudioClip clip) {
+			if (clip != null)
+				Console.WriteLine("sound " + clip.name);
 		}
 	}
 

@@ -114,7 +114,7 @@ public class LevelTests {
 
 	[Theory]
 	[InlineData("click Btn_Restart", 4)]
-	[InlineData("click Btn_Main", 1)]
+	[InlineData("click Btn_Main", 0)]
 	[InlineData("click Btn_Levels", 1)]
 	[InlineData("click Btn_Next", 5)]
 	public void EndButtonsShowLoadingAndOpenTheirScene(string button, int scene) {

@@ -44,6 +44,8 @@ public class TruckTests {
 		Play.More("release", "wait 1");
 		Assert.Equal(0, Wheel(2).motorTorque);
 		Assert.True(Car().carIdle_audio.pitch <= 1.0f);
+		Play.More(gas, "press 600 600", "release");
+		Assert.Equal(0, Wheel(2).motorTorque);
 		Play.More(brake);
 		Assert.Equal(-9, Wheel(2).motorTorque);
 		Play.More("release", gear, "release");
@@ -96,6 +98,7 @@ public class TruckTests {
 		Assert.Equal(0, Wheel(2).motorTorque);
 		Play.More(gear);
 		Assert.Equal("gear_reverse", Play.Find("GearPad").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Contains("sound horn", Play.More("release", "press 20 500"));
 	}
 
 	[Fact]
