@@ -353,8 +353,7 @@ namespace UnityEngine {
 
 		// No speaker here: the sound is a line naming the clip.
 		public void PlayOneShot(AudioClip clip) {
-			if (clip != null)
-				Console.WriteLine("sound " + clip.name);
+			Console.WriteLine("sound " + clip.name);
 		}
 	}
 
