@@ -47,7 +47,7 @@ public class CarController : MonoBehaviour
 	bool reachedMaxRotation;
 	bool isMouseUp;
 	
-	int platform;
+	RuntimePlatform platform;
 	
 	RaycastHit hitt;
 	public int i;
@@ -117,9 +117,7 @@ public class CarController : MonoBehaviour
 		apply_gas =false;
 		apply_brakes =false;
 		
-		// Stored as the raw RuntimePlatform number because Update compares it against plain
-		// integers.
-		platform =(int) Application.platform;
+		platform = Application.platform;
 		
 		
 		
@@ -235,7 +233,7 @@ public class CarController : MonoBehaviour
 			// Ended phase hit a pad.
 			if( count2 ==0 )
 			{
-				if ( platform == 11 || platform == 8) { 	//	iphone || android
+				if ( platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer) {
 					power =0f;
 					brake =0f;
 					apply_brakes =false;
@@ -245,7 +243,7 @@ public class CarController : MonoBehaviour
 					
 			touchDown = false;
 			// Any other platform id falls through to the touch branch.
-			if ( platform == 0 || platform == 7) { 
+			if ( platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor) { 
 			
 				
 				ray = hcamera.ScreenPointToRay( Input.mousePosition );
