@@ -128,20 +128,20 @@ public class CarController : MonoBehaviour
 		
 		// Only screen x is replaced, so each pad keeps its scene height and depth. With
 		// Screen.width 1280 the gas pad sits Utils.getX(70) in from the right edge.
-		Vector3 posGas = hcamera.WorldToScreenPoint(GasPad.transform.position);
-		posGas.x = Screen.width - Utils.getX(70);
-		Vector3 worldPosGas = hcamera.ScreenToWorldPoint(posGas);
-		GasPad.transform.position = worldPosGas;
+		Vector3 padPos = hcamera.WorldToScreenPoint(GasPad.transform.position);
+		padPos.x = Screen.width - Utils.getX(70);
+		Vector3 worldPadPos = hcamera.ScreenToWorldPoint(padPos);
+		GasPad.transform.position = worldPadPos;
 
-		posGas = hcamera.WorldToScreenPoint(BreakPad.transform.position);
-		posGas.x = Screen.width - Utils.getX(220);
-		worldPosGas = hcamera.ScreenToWorldPoint(posGas);
-		BreakPad.transform.position = worldPosGas;
+		padPos = hcamera.WorldToScreenPoint(BreakPad.transform.position);
+		padPos.x = Screen.width - Utils.getX(220);
+		worldPadPos = hcamera.ScreenToWorldPoint(padPos);
+		BreakPad.transform.position = worldPadPos;
 		
-		posGas = hcamera.WorldToScreenPoint(GearPad.transform.position);
-		posGas.x = Screen.width - Utils.getX(80);
-		worldPosGas = hcamera.ScreenToWorldPoint(posGas);
-		GearPad.transform.position = worldPosGas;
+		padPos = hcamera.WorldToScreenPoint(GearPad.transform.position);
+		padPos.x = Screen.width - Utils.getX(80);
+		worldPadPos = hcamera.ScreenToWorldPoint(padPos);
+		GearPad.transform.position = worldPadPos;
 
 		// Float division, so the default of 15 gives 18 and a stored 30 gives 9. A stored 0 yields
 		// Infinity rather than throwing.
@@ -183,9 +183,9 @@ public class CarController : MonoBehaviour
 		soundPlay = true;
 	}
 	
-	public void isGameStarted(bool temp)
+	public void isGameStarted(bool started)
 	{
-		isGameStart = temp;
+		isGameStart = started;
 	}
 	
 	public void Default()
@@ -228,10 +228,10 @@ public class CarController : MonoBehaviour
 			int count = 0;
 			Touch touch;
 		
-			int count2 = Input.touchCount;
+			int touchCount = Input.touchCount;
 			// On the two touch platforms, lifting every finger clears both latches even if no
 			// Ended phase hit a pad.
-			if( count2 ==0 )
+			if( touchCount ==0 )
 			{
 				if ( platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer) {
 					power =0f;
@@ -344,7 +344,7 @@ public class CarController : MonoBehaviour
 				
 				// First pass: Began and Ended phases for every finger. It stops once
 				// SetGameOverWithCrash has set isGameOver.
-				while(count< count2 && !isGameOver){
+				while(count< touchCount && !isGameOver){
 				
 					
 					  	touch = Input.GetTouch(count);
@@ -406,7 +406,7 @@ public class CarController : MonoBehaviour
 
 				// Second pass: any finger currently over GasPad, in any phase, counts as holding
 				// gas.
-				while(count< count2 && !isGameOver){
+				while(count< touchCount && !isGameOver){
 					touch = Input.GetTouch(count);
 						
 					ray = hcamera.ScreenPointToRay( touch.position );
