@@ -149,9 +149,7 @@ public class CarController : MonoBehaviour
 
 		// GetInt returns 0 for a missing key, so four-wheel drive stays off unless the pref is
 		// exactly 1.
-		int fourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive");
-
-		isFourWheelDrive = fourWheelDrive == 1 ? true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 		sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle",typeof(AudioClip));
 		handleTexture = (Texture2D)Resources.Load("handle",typeof(Texture2D));
 		
@@ -337,8 +335,6 @@ public class CarController : MonoBehaviour
 			else{		//	iphone || android
 				
 				
-				bool isTouchMotion = false;
-				
 				count =0;
 			
 				
@@ -484,7 +480,7 @@ public class CarController : MonoBehaviour
 			
 			// With enginePower 15, full gas is 0.6*15 = 9 motor torque, or 18 while touching a
 			// "forc" collider.
-			power *= enginePower *1.0f;
+			power *= enginePower;
 			// Wheels 0 and 1 steer and wheels 2 and 3 are always driven. The array must hold at
 			// least four WheelColliders.
 			GetCollider(0).steerAngle = steer;	// forsteering
