@@ -60,10 +60,10 @@ public  int totalLevels;
 		void Update () {
 		}
 
-		public void OpenLevel(int a)
+		public void OpenLevel(int level)
 		{
 		loading.SetActive(true);
-		Application.LoadLevel(a);
+		Application.LoadLevel(level);
 	
 		}
 		

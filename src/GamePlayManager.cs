@@ -58,10 +58,10 @@ public class GamePlayManager : MonoBehaviour {
 	public GameObject[]  acitveAfterHelp;
 	
 	int timeInt;
-	bool a = false;
-	int scoreCaluclator;
+	bool showTruckDriveUi = false;
+	int scoreIncrement;
 	
-	int _currnetLevelScore;
+	int _currentLevelScore;
 	int _allScore;
 	void Start () {
 		
@@ -100,7 +100,7 @@ public class GamePlayManager : MonoBehaviour {
 		isGamePaused = false;
 		isGameStarted = false;
 		isGameOvered = false;
-		a= false;
+		showTruckDriveUi= false;
 	}
 	
 	void ActiveObjective()
@@ -153,8 +153,8 @@ public class GamePlayManager : MonoBehaviour {
 	public void Dialog_Paused()
 	{
 		
-		// timeScale 0 freezes the countdown. In truck drive, the shared toggle a starts false, so
-		// pause hides the UI camera and Btn_Resume shows it.
+		// timeScale 0 freezes the countdown. In truck drive, the shared toggle showTruckDriveUi starts
+		// false, so pause hides the UI camera and Btn_Resume shows it.
 		if(isGameStarted &&! isGamePaused  && !isGameOvered){
 			
 			Time.timeScale = 0;
@@ -164,9 +164,9 @@ public class GamePlayManager : MonoBehaviour {
 		
 				if(JoystickEvent.isTruckDrive){
 				Rotation.stopsteer = false;
-				uiCamera.gameObject.SetActive(a);
-				btn_paused.SetActive(a);
-				a = !a;
+				uiCamera.gameObject.SetActive(showTruckDriveUi);
+				btn_paused.SetActive(showTruckDriveUi);
+				showTruckDriveUi = !showTruckDriveUi;
 				}else{
 					foreach(GameObject g in hideAll)
 					{
@@ -261,9 +261,9 @@ public class GamePlayManager : MonoBehaviour {
 		isGamePaused = false;
 		if(JoystickEvent.isTruckDrive){
 			Rotation.stopsteer = true;
-			uiCamera.gameObject.SetActive(a);
-			btn_paused.SetActive(a);
-			a = !a;
+			uiCamera.gameObject.SetActive(showTruckDriveUi);
+			btn_paused.SetActive(showTruckDriveUi);
+			showTruckDriveUi = !showTruckDriveUi;
 		}else{
 			foreach(GameObject g in hideAll)
 			{
@@ -319,16 +319,16 @@ public class GamePlayManager : MonoBehaviour {
 	/// </summary>
 	public void ScoreCal()
 	{
-		scoreCaluclator+=100;
-		PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore")+scoreCaluclator);
+		scoreIncrement+=100;
+		PlayerPrefs.SetInt("totalScore",PlayerPrefs.GetInt("totalScore")+scoreIncrement);
 	}
 	
 	/// <summary>
 	/// Scenes 3 to 12 cycle as load, drive, unload. Both branches set the same text.
 	/// </summary>
-	public void HelpController(int a)
+	public void HelpController(int level)
 	{
-		switch(a)
+		switch(level)
 		{
 		case 3:
 		case 6:
